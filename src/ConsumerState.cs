@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Consumer lifecycle; Idle is the default value zero.
+/// </summary>
+public enum ConsumerState {
+    Idle,
+    Consuming,
+    Reacting
+}

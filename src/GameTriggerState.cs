@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Discovery progress of a trigger; NotFound is the default, and order reads as progression.
+/// </summary>
+public enum GameTriggerState {
+
+    NotFound, 
+    Found,
+    Unlocked
+}

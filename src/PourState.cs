@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Pouring cycle from Idle through Pouring to Returning; Idle is the default.
+/// </summary>
+public enum PourState {
+    Idle,
+    ReadyingToPour,
+    Pouring,
+    Returning
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// This component has no behaviour, because Start and Update are empty.
+/// </summary>
+public class VisitRotationObject : MonoBehaviour
+{
+	// Use this for initialization
+	void Start ()
+	{
+	
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+	
+	}
+}
