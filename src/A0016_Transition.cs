@@ -85,7 +85,7 @@ public class A0016_Transition : MonoBehaviour
 	{
 		if(triggeringObject == gameObject)
 		{
-			if(eventType == MouseEventType.ButtonPressed)
+			if(eventType == MouseEventType.IsClicked)
 			{
 				Transit();
 			}

@@ -100,7 +100,7 @@ public class A0029_CrossPromo : MonoBehaviour
         if (gameObject != triggeringObject)
             return;
       
-		if (eventType == MouseEventType.MouseDown && !clickLock)
+		if (eventType == MouseEventType.IsClicked && !clickLock)
         {
 			StartCoroutine(ShowCrossPromoPage());
         }

@@ -69,7 +69,7 @@ public class ChristmasPresent : MonoBehaviour
 	{
 		// After a click the collider is disabled and the present is moved to the origin so it
 		// cannot be found again.
-		if(triggeringObject == gameObject && eventType==MouseEventType.MouseDown)
+		if(triggeringObject == gameObject && eventType==MouseEventType.IsClicked)
 		{	
 			print ("Clicked present!");
 			collider.enabled = false;

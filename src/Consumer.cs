@@ -130,7 +130,7 @@ public class Consumer : MonoBehaviour {
 	public virtual bool Drink(ContainerGrabby grabby)
 	{
 		// -3 is the empty level. A cup at or below it, or with no liquid, is refused.
-		if(consumerState == ConsumerState.Idle && grabby.LiquidType != LiquidType.None && grabby.currentLiquidLevel > -3.0f) {
+		if(consumerState == ConsumerState.Idle && grabby.LiquidType != LiquidType.Empty && grabby.currentLiquidLevel > -3.0f) {
 			grabby.state = GrabbyState.Inactive;
 			consumerState = ConsumerState.Consuming;
 			StartCoroutine(DrinkCoroutine(grabby));

@@ -27,7 +27,7 @@ public class CookingAdditionalBackButtonLogic : MonoBehaviour {
 			// Between cooking scenes, the back button goes to the remembered scene, not the
 			// previous cooking scene.
 			if(Settings.previousLevel.Contains("Cooking"))
-				gbb.gameObject.GetComponent<Transition>().gotoScene = lastLevel;
+				gbb.gameObject.GetComponent<A0016_Transition>().gotoScene = lastLevel;
 		}
 	}
 }
