@@ -1,0 +1,43 @@
+// The example's scene builders: each makes only the objects, names, components, fields and prefabs
+// the game's scripts look up (Unity scenes are engine data, so they are built here in code).
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public static partial class Scenes
+{
+	static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
+
+	public static IEnumerable<string> Names { get { return builders.Keys; } }
+
+	public static void RegisterAll()
+	{
+		builders.Clear();
+		builders["Boot"] = () => Make("BootStrap", null, typeof(BootStrap));
+		builders["Locale"] = () => Make("LocaleDummy", null, typeof(LocaleDummy));
+		builders["Transit"] = () => Make("Transit", null, typeof(LoadNextLevel));
+		foreach (KeyValuePair<string, Action> b in builders)
+			EngineHost.RegisterScene(b.Key, b.Value);
+	}
+
+	// An object named `name` under `parent`, holding the given components.
+	public static GameObject Make(string name, Transform parent, params Type[] components)
+	{
+		GameObject go = new GameObject(name);
+		if (parent != null)
+			go.transform.parent = parent;
+		foreach (Type t in components)
+			go.AddComponent(t);
+		return go;
+	}
+
+	// The orthographic main camera, tagged MainCamera, looking along +z from z = -10.
+	public static GameObject MainCamera(params Type[] components)
+	{
+		GameObject cam = Make("Main Camera", null, components);
+		cam.AddComponent<Camera>();
+		cam.tag = "MainCamera";
+		cam.transform.position = new Vector3(0, 0, -10);
+		return cam;
+	}
+}
