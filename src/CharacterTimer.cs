@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Only a field type in StayAwakeCharacter; it holds nothing.
+/// </summary>
+public class CharacterTimer : MonoBehaviour
+{
+}
