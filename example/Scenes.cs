@@ -16,9 +16,27 @@ public static partial class Scenes
 		builders["Boot"] = () => Make("BootStrap", null, typeof(BootStrap));
 		builders["Locale"] = () => Make("LocaleDummy", null, typeof(LocaleDummy));
 		builders["Transit"] = () => Make("Transit", null, typeof(LoadNextLevel));
+		AddRope(builders);
+		AddTeaParty(builders);
+		AddCooking(builders);
+		AddJuggling(builders);
+		AddStayAwake(builders);
+		AddSmallParts(builders);
+		AddVisitors(builders);
+		AddRooms(builders);
 		foreach (KeyValuePair<string, Action> b in builders)
 			EngineHost.RegisterScene(b.Key, b.Value);
 	}
+
+	// Each mini-game's builders, in a file of their own.
+	static partial void AddRope(Dictionary<string, Action> b);
+	static partial void AddTeaParty(Dictionary<string, Action> b);
+	static partial void AddCooking(Dictionary<string, Action> b);
+	static partial void AddJuggling(Dictionary<string, Action> b);
+	static partial void AddStayAwake(Dictionary<string, Action> b);
+	static partial void AddSmallParts(Dictionary<string, Action> b);
+	static partial void AddVisitors(Dictionary<string, Action> b);
+	static partial void AddRooms(Dictionary<string, Action> b);
 
 	// An object named `name` under `parent`, holding the given components.
 	public static GameObject Make(string name, Transform parent, params Type[] components)
