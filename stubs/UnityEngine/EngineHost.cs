@@ -149,7 +149,6 @@ namespace UnityEngine
 			Application.loadedLevelName = "";
 			Application.loadedLevel = -1;
 			Platform = RuntimePlatform.WindowsEditor;
-			Screen.SetResolution(1024, 768, false);
 			Input.mouse = Vector3.zero;
 			Input.lastMouseX = 0f;
 			Input.buttons = new bool[3];
@@ -187,7 +186,7 @@ namespace UnityEngine
 
 		internal static void Wake(Component c)
 		{
-			if (holdAwake || c.awoken || c.destroyed || !c.gameObject.activeInHierarchy) return;
+			if (holdAwake || c.awoken || c.dying || c.destroyed || !c.gameObject.activeInHierarchy) return;
 			c.awoken = true;
 			Invoke(c, "Awake", null);
 			Behaviour b = c as Behaviour;
@@ -213,8 +212,14 @@ namespace UnityEngine
 			{
 				List<GameObject> all = Collect(go, new List<GameObject>());
 				foreach (GameObject g in all)
+				{
+					g.dying = true;
+					foreach (Component c in g.components)
+						c.dying = true;
+				}
+				foreach (GameObject g in all)
 					foreach (Component c in g.components.ToArray())
-						if (c.awoken) Invoke(c, "OnDestroy", null);
+						Goodbye(c);
 				Transform parent = go.transform.parent;
 				if ((object)parent != null) parent.children.Remove(go.transform);
 				foreach (GameObject g in all)
@@ -228,12 +233,20 @@ namespace UnityEngine
 			else if ((object)component != null)
 			{
 				if (component is Transform) return;
-				if (component.awoken) Invoke(component, "OnDestroy", null);
+				Goodbye(component);
 				component.gameObject.components.Remove(component);
 				component.destroyed = true;
 			}
 			else
 				o.destroyed = true;
+		}
+
+		// OnDestroy, once, for a component that was awake.
+		static void Goodbye(Component c)
+		{
+			if (!c.awoken) return;
+			c.awoken = false;
+			Invoke(c, "OnDestroy", null);
 		}
 
 		// A method by name on the class or its bases, public or private.
@@ -269,7 +282,8 @@ namespace UnityEngine
 		static void LogException(Exception e)
 		{
 			if (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
-			Debug.LogError(e.ToString());
+			string where = e.StackTrace == null ? "" : " (" + e.StackTrace.Split('\n')[0].Trim() + ")";
+			Debug.LogError(e.GetType().FullName + ": " + e.Message + where);
 		}
 
 		internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator routine, string methodName)

@@ -113,7 +113,7 @@ namespace UnityEngine
 				foreach (Component c in go.components)
 					for (Type t = c.GetType(); t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour); t = t.BaseType)
 						foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-							if (t.Assembly == typeof(Object).Assembly || f.IsPublic && (f.Attributes & FieldAttributes.NotSerialized) == 0)
+							if (t.Assembly == typeof(Object).Assembly || f.IsPublic && !f.IsDefined(typeof(NonSerializedAttribute), false))
 								f.SetValue(map[c], Remap(f.GetValue(c), map));
 			foreach (GameObject go in all)
 				foreach (Component c in go.components)
