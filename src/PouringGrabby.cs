@@ -136,7 +136,8 @@ public class PouringGrabby : Grabby {
     }
     /// <summary>
     /// When Pouring, this stops sound and animations, frees the cup and starts the return to the
-    /// finger. When ReadyingToPour, it frees the cup. Other states do nothing.
+    /// finger. When ReadyingToPour, it frees the cup, stops the glide and starts the return too.
+    /// Other states do nothing.
     /// </summary>
     public void StopPouring() {
         if (_pourState == PourState.Pouring) {
@@ -154,6 +155,8 @@ public class PouringGrabby : Grabby {
                 targetContainer.state = GrabbyState.Idle;
                 targetContainer = null;
             }
+            iTween.Stop(_gameObject);
+            _pourState = PourState.Returning;
         }
     }
     /// <summary>

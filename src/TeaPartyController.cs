@@ -100,7 +100,9 @@ public class TeaPartyController : MonoBehaviour {
 	/// </summary>
 	void Release(GenericTouch touch) {
 		Consumer consumer = FindUnder<Consumer>(Camera.main.ScreenPointToRay(touch.position));
-		if (consumer != null) {
+		// Guests take nothing before the cover opens: Pippi stops speaking when offered anything,
+		// and her greeting is what opens the cover.
+		if (consumer != null && coverIsOpen) {
 			if (heldGrabby is ContainerGrabby)
 				consumer.Drink((ContainerGrabby)heldGrabby);
 			else
