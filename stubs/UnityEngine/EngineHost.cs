@@ -26,6 +26,8 @@ namespace UnityEngine
 		// The frame being run, or the last one run between frames.
 		static int frame;
 		static bool holdAwake, endOfFrame;
+		// Unity sends OnLevelWasLoaded on loads after the first scene only.
+		static bool loadedOnce;
 		static List<Component> pendingStarts = new List<Component>();
 		static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
@@ -52,6 +54,9 @@ namespace UnityEngine
 		// Loads now what Application.LoadLevel loads at the end of the frame.
 		public static void LoadScene(string name)
 		{
+			// A kept object since placed under a scene object is not lost with it: it goes back to the top.
+			foreach (GameObject go in objects.ToArray())
+				if (go.kept && !go.destroyed && (object)go.transform.parent != null && !go.transform.root.gameObject.kept) go.transform.parent = null;
 			foreach (GameObject go in objects.ToArray())
 				if (!go.destroyed && (object)go.transform.parent == null && !go.kept) DestroyNow(go);
 			Action build;
@@ -71,9 +76,11 @@ namespace UnityEngine
 			}
 			foreach (GameObject go in objects.ToArray())
 				Activate(go);
-			foreach (GameObject go in objects.ToArray())
-				foreach (Component c in go.components.ToArray())
-					if (c.awoken && !c.destroyed && go.activeInHierarchy) Invoke(c, "OnLevelWasLoaded", Application.loadedLevel);
+			if (loadedOnce)
+				foreach (GameObject go in objects.ToArray())
+					foreach (Component c in go.components.ToArray())
+						if (c.awoken && !c.destroyed && go.activeInHierarchy) Invoke(c, "OnLevelWasLoaded", Application.loadedLevel);
+			loadedOnce = true;
 		}
 
 		// One frame: Starts, FixedUpdate, physics, Update, coroutines, LateUpdate, end-of-frame coroutines,
@@ -129,7 +136,7 @@ namespace UnityEngine
 			while (time < end) Step();
 		}
 
-		// A fresh engine: objects dropped without callbacks, scenes, prefabs, prefs, time, input and logs cleared.
+		// A fresh engine: objects dropped without callbacks, scenes, prefabs, prefs, time, gravity, input and logs cleared.
 		public static void Reset()
 		{
 			foreach (GameObject go in objects)
@@ -144,11 +151,13 @@ namespace UnityEngine
 			scenes.Clear();
 			sceneNames.Clear();
 			pendingLevel = null;
+			loadedOnce = false;
 			time = 0;
 			frame = 0;
 			Application.loadedLevelName = "";
 			Application.loadedLevel = -1;
 			Platform = RuntimePlatform.WindowsEditor;
+			Physics.gravity = new Vector3(0f, -9.81f, 0f);
 			Input.mouse = Vector3.zero;
 			Input.lastMouseX = 0f;
 			Input.buttons = new bool[3];
@@ -345,7 +354,7 @@ namespace UnityEngine
 			Coroutine nested = c.waitFor as Coroutine;
 			if (nested != null) return nested.done;
 			WWW www = c.waitFor as WWW;
-			if (www != null) return www.isDone;
+			if (www != null) return frame >= c.frame && www.Finish();
 			return frame >= c.frame && time >= c.until;
 		}
 	}

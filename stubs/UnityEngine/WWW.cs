@@ -12,6 +12,7 @@ namespace UnityEngine
 		volatile bool done;
 		string failure;
 		byte[] data;
+		Task request;
 
 		public string url { get; private set; }
 		public bool isDone { get { return done; } }
@@ -20,7 +21,7 @@ namespace UnityEngine
 		public WWW(string url)
 		{
 			this.url = url;
-			Task.Run(async () =>
+			request = Task.Run(async () =>
 			{
 				try
 				{
@@ -36,6 +37,13 @@ namespace UnityEngine
 				}
 				done = true;
 			});
+		}
+
+		// Frames run faster than real time here: the host lets a coroutine waiting on the download wait for it.
+		internal bool Finish()
+		{
+			request.Wait();
+			return true;
 		}
 
 		// A texture the size the PNG's IHDR chunk gives; anything else gives Unity's 8x8 "?" image size.
