@@ -57,18 +57,29 @@ public static class Program
 			break;
 		case "send":
 			GameObject target = Find(w[1]);
-			if (w.Length > 3) target.SendMessage(w[2], w[3]); else target.SendMessage(w[2]);
+			if (w.Length > 3) target.SendMessage(w[2], EventArg(target, w[2], w[3])); else target.SendMessage(w[2]);
 			EngineHost.Step();
 			break;
 		case "load": EngineHost.LoadScene(w[1]); break;
 		case "pref": PlayerPrefs.SetInt(w[1], int.Parse(w[2])); break;
 		case "platform": EngineHost.Platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), w[1], true); break;
-		case "show": Show(Find(w[1])); break;
+		case "show": Show(Find(string.Join(" ", w, 1, w.Length - 1))); break;
 		default: Console.WriteLine("! unknown command " + w[0]); break;
 		}
 	}
 
 	static float F(string s) { return float.Parse(s, Inv); }
+
+	// An animation event hands its parameter over in the type the receiving method takes (int, float or string).
+	static object EventArg(GameObject go, string method, string arg)
+	{
+		foreach (MonoBehaviour c in go.GetComponents<MonoBehaviour>())
+			for (Type t = c.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (m.Name == method && m.GetParameters().Length == 1)
+						return Convert.ChangeType(arg, m.GetParameters()[0].ParameterType, Inv);
+		return arg;
+	}
 
 	static GameObject Find(string path)
 	{
@@ -92,13 +103,27 @@ public static class Program
 	static void Show(GameObject go)
 	{
 		Console.WriteLine(go.name + " position " + go.transform.position + " active " + go.active
-			+ (go.renderer != null ? " renderer " + (go.renderer.enabled ? "on" : "off") : ""));
+			+ (go.renderer != null ? " renderer " + (go.renderer.enabled ? "on" : "off") : "")
+			+ (go.GetComponent<ParticleSystem>() != null ? " emission " + (go.GetComponent<ParticleSystem>().enableEmission ? "on" : "off") : "")
+			+ (go.GetComponent<TextMesh>() != null ? " text \"" + go.GetComponent<TextMesh>().text + "\"" : ""));
 		foreach (Component c in go.GetComponents<Component>())
 		{
 			string fields = "";
 			foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
-				fields += " " + f.Name + "=" + f.GetValue(c);
+				fields += " " + f.Name + "=" + Text(f.GetValue(c));
 			Console.WriteLine("  " + c.GetType().Name + fields);
 		}
+	}
+
+	// A list or dictionary shows its items.
+	static string Text(object value)
+	{
+		System.Collections.ICollection items = value as System.Collections.ICollection;
+		if (items == null)
+			return "" + value;
+		string s = "";
+		foreach (object item in items)
+			s += (s.Length == 0 ? "" : ", ") + item;
+		return "{" + s + "}";
 	}
 }
