@@ -46,9 +46,10 @@ namespace UnityEngine
 				else if (rb.GetComponent<HingeJoint>() != null)
 				{
 					// A hinged body only turns about its hinge, and turning is the solver's work (the host
-					// gives the angle): it stays where it is.
-					rb.Integrate(dt);
-					rb.velocity = Vector3.zero;
+					// gives the angle): it stays where it is, its velocity what this step's forces gave it (the
+					// hinge holds it against gravity).
+					rb.velocity = rb.pendingAcceleration * dt + rb.pendingVelocityChange;
+					rb.pendingAcceleration = rb.pendingVelocityChange = Vector3.zero;
 				}
 				else
 					next[i] = rb.Integrate(dt);
