@@ -84,7 +84,16 @@ public class CookingOven : MonoBehaviour {
 
 			foreach(CookingCookie c in cookies){
 
-				if(c.FindIngredientAndGrowIt()){
+				CookingIngredientGrow[] cigs = c.GetComponentsInChildren<CookingIngredientGrow>();
+
+				// A Gunpowder topping keeps its CookingIngredientGrow until its explosion ends: it has
+				// popped in (renderer on), so it is waited out rather than grown again.
+				if(cigs.Length != 0 && cigs[0].renderer.enabled){
+
+					toppings = true;
+
+				}
+				else if(c.FindIngredientAndGrowIt()){
 
 					toppings = true;
 
