@@ -58,4 +58,23 @@ public static partial class Scenes
 		cam.transform.position = new Vector3(0, 0, -10);
 		return cam;
 	}
+
+	// The main camera at depth z, its world units screen pixels: it shows 1024x768 units.
+	public static GameObject PixelCamera(float z, params Type[] components)
+	{
+		GameObject cam = MainCamera(components);
+		cam.GetComponent<Camera>().orthographicSize = 384;
+		cam.transform.position = new Vector3(0, 0, z);
+		return cam;
+	}
+
+	// An Animation on go holding the named clips of that length; the first is its default clip.
+	public static Animation Clips(GameObject go, float length, params string[] names)
+	{
+		Animation a = go.AddComponent<Animation>();
+		foreach (string n in names)
+			a.AddClip(new AnimationClip { name = n, length = length }, n);
+		a.clip = a.GetClip(names[0]);
+		return a;
+	}
 }

@@ -13,13 +13,6 @@ public static partial class Scenes
 	}
 
 	// World units are screen pixels: the camera shows x -512..512, y -384..384 (screen = world + (512, 384)).
-	static GameObject CookingCamera(params Type[] components)
-	{
-		GameObject cam = MainCamera(components);
-		cam.GetComponent<Camera>().orthographicSize = 384;
-		cam.transform.position = new Vector3(0, 0, -1000);
-		return cam;
-	}
 
 	static GameObject CookSprite(string name, Transform parent, float x, float y, float w, float h, params Type[] components)
 	{
@@ -54,7 +47,7 @@ public static partial class Scenes
 	// The room with the door into the kitchen.
 	static void BuildBakery()
 	{
-		GameObject cam = CookingCamera();
+		GameObject cam = PixelCamera(-1000);
 		CookTransition("CookingDoor", 0, 0, "Cooking1", cam);
 	}
 
@@ -62,7 +55,7 @@ public static partial class Scenes
 	{
 		// Pixel units need pixel gravity, for the cut pieces to fall back into the catch zone.
 		Physics.gravity = new Vector3(0, -1000, 0);
-		GameObject cam = CookingCamera(typeof(CookingMain));
+		GameObject cam = PixelCamera(-1000, typeof(CookingMain));
 		Make("BowlIngridientPosition", null).transform.position = new Vector3(0, 120, 0);
 		CookSprite("Bowl", null, 0, -150, 400, 200);
 		// The dough's full height is where it is placed; CookingRecepie drops it to y -40.7.
@@ -108,7 +101,7 @@ public static partial class Scenes
 	{
 		// Made before the camera: CookingPt2Main's Awake fades it in, which needs CookingFade's own Awake done.
 		CookSprite("CookingFade", null, 0, 0, 1024, 768, typeof(CookingFade));
-		GameObject cam = CookingCamera(typeof(CookingPt2Main));
+		GameObject cam = PixelCamera(-1000, typeof(CookingPt2Main));
 		CookParticles("Explosion", cam.transform, 0, 0);
 		CookBackButton(cam, "Cooking1");
 		CookButton("NextStageButton", null, 440, 320, typeof(CookingNextStageButton));

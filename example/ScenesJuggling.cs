@@ -14,9 +14,7 @@ public static partial class Scenes
 
 	static void BuildJuggling()
 	{
-		GameObject cam = MainCamera(typeof(JuggleMain));
-		cam.transform.position = new Vector3(0, 0, -1000);
-		cam.GetComponent<Camera>().orthographicSize = 384;
+		GameObject cam = PixelCamera(-1000, typeof(JuggleMain));
 		// Gravity and the pieces' mass (14) are the example's choice: a throw rises about 150-200 units, a tap
 		// on a falling piece adds 750 units/s upwards.
 		Physics.gravity = new Vector3(0, -800, 0);
@@ -35,9 +33,9 @@ public static partial class Scenes
 		// Pippi: Body plays "throw", Body/Vase shows the piece about to leave her hand, Body/Head/Mouth speaks.
 		GameObject pippi = Make("Pippi", null);
 		pippi.transform.position = new Vector3(300, -250, 0);
-		GameObject body = Make("Body", pippi.transform, typeof(Animation));
+		GameObject body = Make("Body", pippi.transform);
 		body.transform.position = pippi.transform.position;
-		body.animation.AddClip(new AnimationClip { name = "throw", length = 1 }, "throw");
+		Clips(body, 1, "throw");
 		GameObject vase = Make("Vase", body.transform, typeof(exSprite));
 		vase.transform.position = new Vector3(260, -130, 0);
 		exAtlas atlas = new exAtlas();
@@ -66,9 +64,9 @@ public static partial class Scenes
 		JuggleBox("WallLeft", null, new Vector3(-532, 0, 0), new Vector3(40, 2000, 600));
 		JuggleBox("WallRight", null, new Vector3(532, 0, 0), new Vector3(40, 2000, 600));
 
-		GameObject herrN = Make("HerrN", null, typeof(Animation), typeof(JuggleHerrN));
+		GameObject herrN = Make("HerrN", null, typeof(JuggleHerrN));
 		herrN.transform.position = new Vector3(-380, -300, 0);
-		herrN.animation.AddClip(new AnimationClip { name = "scared", length = 1 }, "scared");
+		Clips(herrN, 1, "scared");
 
 		GameObject score = Make("Score", null, typeof(TextMesh), typeof(JuggleScoreCounter));
 		score.transform.position = new Vector3(440, 330, 0);

@@ -13,12 +13,6 @@ public static partial class Scenes
 		b["Garden"] = BuildGarden;
 	}
 
-	// World units are screen pixels (ex2D style): the camera shows 1024x768 units.
-	static void RoomCamera()
-	{
-		MainCamera().GetComponent<Camera>().orthographicSize = 384;
-	}
-
 	static GameObject Sized(string name, Transform parent, float w, float h, params Type[] components)
 	{
 		GameObject go = Make(name, parent, components);
@@ -34,21 +28,13 @@ public static partial class Scenes
 			Make("Spot" + i / 2, t).transform.position = new Vector3(xy[i], xy[i + 1], 0);
 	}
 
-	static AnimationClip Clip(Animation a, string name, float length)
-	{
-		AnimationClip c = new AnimationClip { name = name, length = length };
-		a.AddClip(c, name);
-		a.clip = c;
-		return c;
-	}
-
 	static void BuildRoom6Sleeping()
 	{
-		RoomCamera();
+		PixelCamera(-10);
 		// The counter: root / manager (its box, roll-down animation) / coin icon, count text, collect point.
 		Transform root = Make("CoinCounter", null).transform;
-		GameObject counter = Sized("Counter", root, 200, 80, typeof(Animation), typeof(CoinGameManager));
-		Clip(counter.animation, "CoinCounterRollDown", 1);
+		GameObject counter = Sized("Counter", root, 200, 80, typeof(CoinGameManager));
+		Clips(counter, 1, "CoinCounterRollDown");
 		Sized("CoinIcon", counter.transform, 60, 60, typeof(exSprite)).transform.localPosition = new Vector3(-60, 0, 0);
 		Sized("CoinText", counter.transform, 120, 60, typeof(exSpriteFont)).transform.localPosition = new Vector3(30, 0, 0);
 		CoinGameManager cgm = counter.GetComponent<CoinGameManager>();
@@ -70,7 +56,7 @@ public static partial class Scenes
 
 	static void BuildRoom3Kitchen()
 	{
-		RoomCamera();
+		PixelCamera(-10);
 		Spots("CoinSpawnPoints", -450, -250, -300, 200, -50, 0, 100, -200, 300, 250, 450, -100);
 		Spots("ChristmasPresentLocations", -350, -150, 0, 250, 380, -280);
 		Make("PresentHunt", null, typeof(PresentHunt));
@@ -78,7 +64,7 @@ public static partial class Scenes
 
 	static void BuildGarden()
 	{
-		RoomCamera();
+		PixelCamera(-10);
 		// The present, kept from here on: hidden until its room (Room3_Kitchen) is loaded.
 		GameObject present = Sized("ChristmasPresent", null, 80, 80, typeof(exSprite));
 		exAtlas atlas = new exAtlas();
@@ -91,13 +77,13 @@ public static partial class Scenes
 
 		// The cross-promotion root (its click animation) and button (icon box, show animation, click
 		// sound), hidden until its icon is fetched.
-		GameObject promo = Make("CrossPromo", null, typeof(Animation));
-		Clip(promo.animation, "CrossPromoClick", 0.5f);
-		GameObject button = Sized("CrossPromoButton", promo.transform, 100, 100, typeof(BoxCollider), typeof(Animation), typeof(AudioSource));
+		GameObject promo = Make("CrossPromo", null);
+		Clips(promo, 0.5f, "CrossPromoClick");
+		GameObject button = Sized("CrossPromoButton", promo.transform, 100, 100, typeof(BoxCollider), typeof(AudioSource));
 		promo.transform.position = new Vector3(0, -300, 0);
 		button.renderer.enabled = false;
 		button.collider.enabled = false;
-		Clip(button.animation, "CrossPromoShow", 1);
+		Clips(button, 1, "CrossPromoShow");
 		button.audio.clip = AudioClip.Create("CrossPromoSound", 22050, 1, 44100, false, false);
 		button.AddComponent<A0029_CrossPromo>();
 	}

@@ -12,25 +12,6 @@ public static partial class Scenes
 		b["AnimationEvents"] = BuildAnimationEvents;
 	}
 
-	// A clip of that name and length.
-	static AnimationClip Clip(string name, float length)
-	{
-		AnimationClip c = new AnimationClip();
-		c.name = name;
-		c.length = length;
-		return c;
-	}
-
-	// An Animation holding the named clips (1 s each); the first is its default clip.
-	static Animation Clips(GameObject go, params string[] names)
-	{
-		Animation a = go.AddComponent<Animation>();
-		foreach (string n in names)
-			a.AddClip(Clip(n, 1f), n);
-		a.clip = a.GetClip(names[0]);
-		return a;
-	}
-
 	// Tommy, Annika or Pippi at x: a Body with the eating and happy clips and a collider to tap.
 	static GameObject KrumelurCharacter(string name, float x)
 	{
@@ -39,7 +20,7 @@ public static partial class Scenes
 		GameObject body = Make("Body", c.transform, typeof(BoxCollider));
 		body.transform.localPosition = Vector3.zero;
 		body.GetComponent<BoxCollider>().size = new Vector3(2, 3, 1);
-		Clips(body, "Idle", "Eating1", "Eating2", "Eating3", "Happy");
+		Clips(body, 1, "Idle", "Eating1", "Eating2", "Eating3", "Happy");
 		return body;
 	}
 
@@ -80,7 +61,7 @@ public static partial class Scenes
 	static void BuildAnimationEvents()
 	{
 		AnimationHelper h = Make("Animated", null, typeof(AnimationHelper)).GetComponent<AnimationHelper>();
-		h.unityAnimations = new Animation[] { Clips(Make("Arm", h.transform), "Wave", "Point"), Clips(Make("Head", h.transform), "Nod", "Shake") };
+		h.unityAnimations = new Animation[] { Clips(Make("Arm", h.transform), 1, "Wave", "Point"), Clips(Make("Head", h.transform), 1, "Nod", "Shake") };
 		h.ex2dAnimations = new exSpriteAnimation[2];
 		for (int i = 0; i < 2; i++)
 		{

@@ -13,8 +13,7 @@ public static partial class Scenes
 	// World units are screen pixels (ex2D style): the camera shows 1024x768 units.
 	static void BuildStayAwake()
 	{
-		GameObject cam = MainCamera(typeof(StayAwakeMain));
-		cam.GetComponent<Camera>().orthographicSize = 384;
+		GameObject cam = PixelCamera(-10, typeof(StayAwakeMain));
 		StayAwakeMain sam = cam.GetComponent<StayAwakeMain>();
 
 		GameObject z = Make("Z", null);
@@ -36,9 +35,8 @@ public static partial class Scenes
 	static void StayAwakeCharacter(string name, Transform parent, float x)
 	{
 		GameObject c = Make(name, parent, typeof(StayAwakeCharacter));
-		GameObject anim = Make("Animation", c.transform, typeof(Animation));
-		foreach (string clip in new[] { "Start", "1", "2", "3", "4", "End" })
-			anim.animation.AddClip(new AnimationClip { name = name + clip, length = 1 }, name + clip);
+		GameObject anim = Make("Animation", c.transform);
+		Clips(anim, 1, name + "Start", name + "1", name + "2", name + "3", name + "4", name + "End");
 		if (name == "Pippi")
 		{
 			SpriteAnimations("ArmR", anim.transform, "PippiEndSprite");

@@ -14,9 +14,7 @@ public static partial class Scenes
 
 	static void BuildTeaParty()
 	{
-		GameObject cam = MainCamera();
-		cam.transform.position = new Vector3(0, 0, -3000);
-		cam.GetComponent<Camera>().orthographicSize = 384;
+		PixelCamera(-3000);
 
 		// The guests, each with a Body (or LillaGCharacter) holding the clips its script plays.
 		string[] common = { "Eating1", "Eating2", "Eating3", "Drink", "Happy", "Delicious", "Disgusting", "Hot", "Speak" };
@@ -27,14 +25,14 @@ public static partial class Scenes
 
 		GameObject nilsson = Make("HerrNilsson", null, typeof(TP_Nilsson));
 		nilsson.transform.position = new Vector3(-420, 200, 0);
-		TpClips(Make("Body", nilsson.transform), "HerrNEating", "HerrNDrinking", "HerrNDelicious", "HerrNDisgusting");
+		Clips(Make("Body", nilsson.transform), 1, "HerrNEating", "HerrNDrinking", "HerrNDelicious", "HerrNDisgusting");
 		Make("HerrNHead", nilsson.transform.FindChild("Body")).transform.position = new Vector3(-420, 230, 0);
 
 		// Lilla Gubben's mouth is fixed at (-250, 287) in TP_Gubben, so he stands where his collider covers it.
 		GameObject gubben = Make("LillaGubben", null, typeof(TP_Gubben));
 		gubben.transform.position = new Vector3(-174, 233, 0);
 		GameObject lillaG = Make("LillaGCharacter", gubben.transform);
-		TpClips(lillaG, "LillaGEating", "LillaGDrinking", "LillaGSinging", "LillaGIdle");
+		Clips(lillaG, 1, "LillaGEating", "LillaGDrinking", "LillaGSinging", "LillaGIdle");
 		Make("HeadPivot", lillaG.transform).transform.position = new Vector3(-250, 287, 0);
 
 		// Cups: the content sprite (its local y is the liquid level) and the spill.
@@ -81,7 +79,7 @@ public static partial class Scenes
 		GameObject guest = Make(name, null, script);
 		guest.transform.position = feet;
 		GameObject body = Make("Body", guest.transform);
-		TpClips(body, clips);
+		Clips(body, 1, clips);
 		Transform head = Make("Head", body.transform).transform;
 		head.position = feet + new Vector3(0, 300, 0);
 		GameObject mouth = Make("Mouth", head, typeof(exSprite));
@@ -107,18 +105,6 @@ public static partial class Scenes
 		go.AddComponent<Renderer>().SetSize(new Vector3(size, size, 1));
 		go.AddComponent<BoxCollider>();
 		return go;
-	}
-
-	static void TpClips(GameObject go, params string[] names)
-	{
-		Animation animation = go.AddComponent<Animation>();
-		foreach (string n in names)
-		{
-			AnimationClip clip = new AnimationClip();
-			clip.name = n;
-			clip.length = 1f;
-			animation.AddClip(clip, n);
-		}
 	}
 
 	static void TpAnim(GameObject go, string name, int frames, float length, bool loop)
