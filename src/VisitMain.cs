@@ -23,7 +23,10 @@ public class VisitMain : MonoBehaviour
 	{
 		// One frame later, so the spawner's Start has made its list and found its spawn point.
 		yield return null;
-		GameObject.Find("RiggidBodySpawner").GetComponent<VisitRiggidBodySpawner>().SpawnCharacterDeppendingOnLevel();
+		VisitRiggidBodySpawner spawner = GameObject.Find("RiggidBodySpawner").GetComponent<VisitRiggidBodySpawner>();
+		spawner.SpawnCharacterDeppendingOnLevel();
+		// The spawner's nextLevel is the level of the next visit.
+		PlayerPrefs.SetInt("VisitLevel", spawner.nextLevel);
 	}
 
 	public void PlayInGsp (AudioClip ac)
@@ -46,8 +49,7 @@ public class VisitMain : MonoBehaviour
 
 	public int GetCurrentLevel ()
 	{
-		// The level is the saved number "VisitLevel" (0 when never saved); nothing in the code
-		// writes it (the spawner's nextLevel is read by no one).
+		// The level is the saved number "VisitLevel" (0 when never saved).
 		return PlayerPrefs.GetInt("VisitLevel");
 	}
 }

@@ -50,6 +50,21 @@ public class VisitorsTests
 		Play.NoErrors();
 	}
 
+	// Job 33: each visit saves the next level, so the next visit brings the next level's visitors.
+	[Fact]
+	public void TheNextVisitBringsTheNextLevel()
+	{
+		VisitRiggidBodySpawner s = Start(0);
+		EngineHost.Run(1f);
+		Assert.Equal("Tjuv1,Tjuv2", string.Join(",", Names(s)));
+		EngineHost.LoadScene("Visitors");
+		EngineHost.Run(1f);
+		s = GameObject.Find("RiggidBodySpawner").GetComponent<VisitRiggidBodySpawner>();
+		Assert.Equal("GalnaTjuren", string.Join(",", Names(s)));
+		Assert.Equal(2, PlayerPrefs.GetInt("VisitLevel"));
+		Play.NoErrors();
+	}
+
 	// Job 33: the debug keys spawn one visitor each.
 	[Fact]
 	public void DebugKeysSpawnOneEach()
