@@ -125,8 +125,17 @@ public class CookingOven : MonoBehaviour {
 		// MoveToHere flies for 0.85 s and the cookie goes 0.2 s after it lands.
 		yield return new WaitForSeconds(delay + 0.85f + 0.2f);
 
-		// A new cookie readies the button for the next bake, without the intro lines.
-		GameObject.Find("NextStageButton").GetComponent<CookingNextStageButton>().amountOfCookies = 0;
+		// The count follows the cookies placed during the bake; one readies the button for the next
+		// bake, as a new cookie does later, without the intro lines.
+		CookingNextStageButton cnsb = GameObject.Find("NextStageButton").GetComponent<CookingNextStageButton>();
+
+		cnsb.amountOfCookies = csm.cookies.Count;
+
+		if(cnsb.amountOfCookies != 0){
+
+			cnsb.MakeReadyForOven();
+
+		}
 
 		CookingMain.SAYINTRO = false;
 

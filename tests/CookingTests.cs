@@ -262,6 +262,27 @@ public class CookingTests
 		Play.NoErrors();
 	}
 
+	// A cookie stamped while the oven runs stays counted and readies the button for the next bake.
+	[Fact]
+	public void CookieStampedDuringTheBakeIsBakedNext()
+	{
+		CookingShapeManager csm = Scene2("Gunpowder");
+		Click(600, 200);
+		Click(952, 704);
+		EngineHost.Run(1);
+		Click(800, 100);
+		GameObject cookie = csm.cookies[0];
+		EngineHost.Run(10);
+		CookingNextStageButton button = GameObject.Find("NextStageButton").GetComponent<CookingNextStageButton>();
+		Assert.Equal(1, button.amountOfCookies);
+		Assert.True(button.renderer.enabled);
+		Click(952, 704);
+		EngineHost.Run(10);
+		Assert.True(cookie == null);
+		Assert.Equal(0, button.amountOfCookies);
+		Play.NoErrors();
+	}
+
 	[Fact]
 	public void TrayTakesAtMostSevenCookies()
 	{
