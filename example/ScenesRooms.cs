@@ -40,7 +40,8 @@ public static partial class Scenes
 		CoinGameManager cgm = counter.GetComponent<CoinGameManager>();
 		cgm.collectPoint = Make("CollectPoint", counter.transform).transform;
 		cgm.coinDrop = AudioClip.Create("CoinDrop", 4410, 1, 44100, false, false);
-		GameObject coin = Sized("Coin", null, 40, 40, typeof(BoxCollider), typeof(Coin));
+		// The coin template lives under the kept root, so it outlives loads as a prefab does.
+		GameObject coin = Sized("Coin", root, 40, 40, typeof(BoxCollider), typeof(Coin));
 		coin.active = false;
 		cgm.coinPrefab = coin;
 

@@ -88,6 +88,7 @@ namespace UnityEngine
 		// inside it point to the copies. Game scripts keep Unity's rule: only public fields are copied.
 		static Object Clone(Object original, bool place, Vector3 position, Quaternion rotation)
 		{
+			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject source = original as GameObject;
 			if ((object)source == null) source = ((Component)original).gameObject;
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
