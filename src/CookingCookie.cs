@@ -165,7 +165,7 @@ public class CookingCookie : MonoBehaviour
     /// <summary>
     /// Called every frame while baking; returns true only on frames where it grew. Each call
     /// multiplies scale by (1 + smoothDeltaTime * 1.2), so growth is exponential. It stops when
-    /// scale and target match after rounding to one decimal. Cookie06 targets 1x originalSize,
+    /// scale, rounded to one decimal, reaches or passes the target. Cookie06 targets 1x originalSize,
     /// others 1.3x: e.g. original 1 starts at 0.7 and stops at about 1.3.
     /// </summary>
     public bool Grow()
@@ -176,7 +176,7 @@ public class CookingCookie : MonoBehaviour
         {
             if (!stopGrowth)
             {
-                if (MATH.RoundToDecimals(myTransform.localScale, 1) != MATH.RoundToDecimals(originalSize * 1f, 1))
+                if (MATH.RoundToDecimals(myTransform.localScale, 1).magnitude < MATH.RoundToDecimals(originalSize * 1f, 1).magnitude)
                 {
 
 
@@ -200,7 +200,7 @@ public class CookingCookie : MonoBehaviour
         {
             if (!stopGrowth)
             {
-                if (MATH.RoundToDecimals(myTransform.localScale, 1) != MATH.RoundToDecimals(originalSize * 1.3f, 1))
+                if (MATH.RoundToDecimals(myTransform.localScale, 1).magnitude < MATH.RoundToDecimals(originalSize * 1.3f, 1).magnitude)
                 {
 
 

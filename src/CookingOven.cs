@@ -9,7 +9,7 @@ using System.Collections.Generic;
 /// </summary>
 public class CookingOven : MonoBehaviour {
 
-	// Grow stops only on an exact rounded match, which a big scale step can jump over.
+	// The longest the cookies may rise; Grow stops by itself once they reach their size.
 	const float GROW_TIME_CAP = 3f;
 
 	const float TOPPING_PACE = 0.3f;
