@@ -16,8 +16,8 @@ public class CookingFade : MonoBehaviour
 	}
 
     /// <summary>
-    /// Starts from opaque black, fades to clear, then turns the renderer off. FadeOut does not turn
-    /// the renderer back on.
+    /// Starts from opaque black, fades to clear, then turns the renderer off. FadeOut turns it back
+    /// on.
     /// </summary>
     public void FadeIn(float s)
     {
@@ -34,6 +34,7 @@ public class CookingFade : MonoBehaviour
     {
         // Starts from clear black and fades to opaque.
         myGameObject.renderer.material.color = new Color(0, 0, 0, 0);
+        myGameObject.renderer.enabled = true;
         iTween.ColorTo(myGameObject, iTween.Hash("a", 1, "time", s, "easetype", iTween.EaseType.easeInOutSine, "onComplete", ""));
     }
 
