@@ -48,7 +48,7 @@ public class CookingRecepie : MonoBehaviour
 	
 	/// <summary>
 	/// Adding an existing key sums the colours, alpha included. The rise per call shrinks as the
-	/// dough nears doughMaxY, so the dough approaches full height without passing it.
+	/// dough nears doughMaxY, and its target height stops there, so the dough never passes it.
 	/// </summary>
 	public void FindAdd(string k, Color v)
 	{
@@ -59,9 +59,9 @@ public class CookingRecepie : MonoBehaviour
 		
 		if (dough != null)
 		{
-			if (dough.transform.position.y < doughMaxY)
+			if (doughIncease < doughMaxY)
 			{
-				doughIncease += Time.deltaTime * v.a * (doughMaxY - dough.transform.position.y) / originalDoughDiff;
+				doughIncease = Mathf.Min(doughIncease + Time.deltaTime * v.a * (doughMaxY - dough.transform.position.y) / originalDoughDiff, doughMaxY);
 			}
 		ColorDough(v);
 		}
