@@ -32,7 +32,9 @@ public class Localizer
 		int stop_index = source.IndexOf(stop);
 		
 		// Returns the text between <key> and </key>, e.g. source "<a>Hi</a>" and key "a" give
-		// "Hi". Only the first occurrence of each tag is used.
+		// "Hi". Only the first occurrence of each tag is used; a key without both tags gives null.
+		if (start_index < 0 || stop_index < 0)
+			return null;
 		return source.Substring(start_index+start.Length, stop_index - (start_index+start.Length) );
 	}
 	

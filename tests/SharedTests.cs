@@ -65,6 +65,7 @@ public class SharedTests
 		EngineHost.Step();
 		Assert.Contains("sound pippi1", EngineHost.Played);
 		Assert.Equal("Hej!", Localizer.GetString("lol"));
+		Assert.Null(Localizer.GetString("no_such_key"));
 		Play.NoErrors();
 		Assert.Null(Localizer.GetSound("no_such_key"));
 		Assert.Single(EngineHost.Errors);
