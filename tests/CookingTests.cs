@@ -74,6 +74,14 @@ public class CookingTests
 		Assert.True(GameObject.Find("DoughPivot").transform.position.y > -40.7f);
 		Assert.True(GameObject.Find("DoughPivot/Dough").renderer.material.color.r < 0.9f);
 		Assert.True(GameObject.Find("NextStageButton").renderer.enabled);
+		// Pieces caught frame after frame while the dough lags behind never lift it past its full height.
+		for (int i = 0; i < 20; i++)
+		{
+			Recipe().FindAdd("Nails", new Color(0, 0, 0, 250));
+			EngineHost.Step();
+		}
+		EngineHost.Run(30);
+		Assert.True(GameObject.Find("DoughPivot").transform.position.y <= 0);
 		Play.NoErrors();
 	}
 
@@ -294,13 +302,16 @@ public class CookingTests
 	}
 
 	// A held stamp grows the cookie by 2.4 % a frame until its scale, to one decimal, is 1.3 of the
-	// prefab's (Cookie06: 1.0); then it stops for good.
+	// prefab's (Cookie06: 1.0), or passes it when a step is wider than the rounding; then it stops for good.
 	[Theory]
-	[InlineData(604, 1.3f)]
-	[InlineData(154, 1.0f)]
-	public void GrowStopsAtItsShapesSize(float shapeY, float size)
+	[InlineData(604, 1, 1.3f)]
+	[InlineData(154, 1, 1.0f)]
+	[InlineData(604, 5.05f, 6.7f)]
+	public void GrowStopsAtItsShapesSize(float shapeY, float prefabScale, float size)
 	{
 		CookingShapeManager csm = Scene2("Gunpowder");
+		for (int i = 1; i <= 6; i++)
+			((GameObject)Resources.Load("Cooking/Shapes/Cookie0" + i)).transform.localScale = Vector3.one * prefabScale;
 		Click(62, shapeY);
 		EngineHost.Run(0.5f);
 		Down(600, 200);
