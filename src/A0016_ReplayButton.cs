@@ -94,9 +94,9 @@ public class A0016_ReplayButton : MonoBehaviour
 	public void AnimateHide(float _delay = 0)
 	{
 		isEnabled = false;
-		// After the 0.5 s shrink, iTween sends "Replay" by name to this object, which reloads the
-		// current level.
-		iTween.ScaleTo( gameObject, iTween.Hash("x", 0, "y", 0, "time", 0.5f, "easetype", iTween.EaseType.easeInBack, "oncomplete", "Replay"));
+		// After the delay and the 0.5 s shrink, iTween sends "Replay" by name to this object, which
+		// reloads the current level.
+		iTween.ScaleTo( gameObject, iTween.Hash("x", 0, "y", 0, "delay", _delay, "time", 0.5f, "easetype", iTween.EaseType.easeInBack, "oncomplete", "Replay"));
 	}
 	
 	

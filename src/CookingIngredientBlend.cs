@@ -15,7 +15,9 @@ public class CookingIngredientBlend : MonoBehaviour {
 	
 	private void Update () {
 		if (Input.GetKeyDown(KeyCode.Space)) {
-			StartCoroutine(Bomb());
+			// A new press restarts the emission for a full duration.
+			StopCoroutine("Bomb");
+			StartCoroutine("Bomb");
 		}
 	}
 	

@@ -511,6 +511,9 @@ public class CookingIngredientCutting : MonoBehaviour {
 			s = 1-strenght;
 			
 		}
+
+		// The colliders are 1.2 times taller than the pieces, so a swipe can pass 1: no push then.
+		s = Mathf.Max(s, 0);
 		
 		for(int i = 0; i < myTransform.GetChildCount(); i++){
 

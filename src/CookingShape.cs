@@ -129,7 +129,7 @@ public class CookingShape : MonoBehaviour
 					else if (hit.collider.transform.IsChildOf(tray.transform))
 					{
 						// The tray takes at most 7 cookies.
-						if (!clickLean && csm.cookies.Count != 7)
+						if (!clickLean && csm.cookies.Count < 7)
 						{
 							csm.dough.GetComponent<CookingDough>().PlaySound(1, 1.1f);
 							

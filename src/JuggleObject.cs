@@ -157,7 +157,7 @@ public class JuggleObject : MonoBehaviour
 							{
 								//
 								// When a gameobject with'e collider (clickcollider relative) is clicked, then it's true or false. 
-								if(clickHit.collider.gameObject == clickCollider && !(lastTouchId.Equals(Input.touches[i].fingerId))) // Can't og the same one, twice. In a row, dude!
+								if(clickHit.collider.gameObject == clickCollider && !(lastTouchId.Equals("" + Input.touches[i].fingerId))) // Can't og the same one, twice. In a row, dude!
 								{
 									//
 									lastTouchId = "" + Input.touches[i].fingerId;
