@@ -64,7 +64,6 @@ public class A0016_PippiController : MonoBehaviour {
         {
             initiator.UnMirrorPippi();
             goalPoint = initiator.rightGoalPoint;
-            pippi.position = pippi.position;
             pippiBody.position = pippi.transform.position;
         }
         else
@@ -259,8 +258,7 @@ public class A0016_PippiController : MonoBehaviour {
 
     public float CheckAngle()
     {
-        float angle = hinge.angle;
-        return angle;
+        return hinge.angle;
     }
 
     public void SetFallingState(bool falling)
@@ -330,8 +328,7 @@ public class A0016_PippiController : MonoBehaviour {
     {
         // A new JointSpring starts with spring and targetPosition at zero, so only damping of 100
         // remains.
-        JointSpring spring;
-        spring = new JointSpring();
+        JointSpring spring = new JointSpring();
         spring.damper = 100;
        
         hinge.spring = spring;
@@ -373,10 +370,6 @@ public class A0016_PippiController : MonoBehaviour {
 
     float SetYPosition(float xPos)
     {
-        float yPos = 0;
-
-        yPos = amplitude * Mathf.Cos(period * xPos);
-
-        return yPos;
+        return amplitude * Mathf.Cos(period * xPos);
     }
 }

@@ -15,7 +15,7 @@ public class Consumer : MonoBehaviour {
 	public AudioClip[] slurpEndSounds;
 	public AudioClip chewSound;
 	
-	protected new GameObject _gameObject;
+	protected GameObject _gameObject;
 	public GameObject animObject;
 	public GameObject mouthObject;
 	public Vector3 mouthPosition;

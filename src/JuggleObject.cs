@@ -305,7 +305,7 @@ public class JuggleObject : MonoBehaviour
 		for(int i = 0; i < shardPrefab.transform.GetChildCount(); i++)
 		{
 			// Shard children must be named "1", "2" and so on in order, or FindChild returns null.
-			GameObject shard =(GameObject)shardPrefab.transform.FindChild("" + (i+1)).gameObject;
+			GameObject shard = shardPrefab.transform.FindChild("" + (i+1)).gameObject;
 			//
 			shard.transform.localScale = shard.transform.localScale * 0.8f;
 			//

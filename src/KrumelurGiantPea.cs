@@ -30,7 +30,7 @@ public class KrumelurGiantPea : MonoBehaviour
 	{
 		rotateToCameraMouth = true;
 		// The collider is removed so the pea can't be clicked again mid-flight.
-		Destroy(myGameObject.GetComponent<BoxCollider>() as BoxCollider);
+		Destroy(myGameObject.GetComponent<BoxCollider>());
 		// EatPiller runs when the move ends, 2.35 s, after the 2.04 s scale has finished.
 		iTween.MoveTo(myGameObject,iTween.Hash("x",Camera.main.transform.position.x, "y",-186.0411f, "z", Camera.main.transform.position.z,"time", 2.35f , "easetype",iTween.EaseType.easeOutSine, "onComplete", "EatPiller")); // Usures constans. 
 		iTween.ScaleTo(myGameObject, iTween.Hash("x",1, "y",1, "z",1,"time", 2.04f , "easetype",iTween.EaseType.linear));

@@ -42,14 +42,14 @@ public class Localizer
 	{
 		// Clips live under Resources/Localization/<language>/Sounds/<key>; a missing clip is
 		// logged and null is returned.
-		AudioClip obj = (AudioClip)Resources.Load("Localization/" + Settings.language + "/Sounds/" + _key);
+		AudioClip clip = (AudioClip)Resources.Load("Localization/" + Settings.language + "/Sounds/" + _key);
 		
-		if(obj==null)
+		if(clip==null)
 		{
 			Debug.LogError("Localizer.GetSound(): SoundFile is NULL! key: "+_key);
 		}
 		
-		return (AudioClip)obj;
+		return clip;
 		
 	}
 	

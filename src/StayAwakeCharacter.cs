@@ -328,7 +328,7 @@ public class StayAwakeCharacter : MonoBehaviour
     {
         // If me is not among the Zs, the result stays 0.
         int retVal = 0;
-        System.Collections.ArrayList zCharacterChildren = new System.Collections.ArrayList();
+        ArrayList zCharacterChildren = new ArrayList();
 
         // Only direct children are scanned here, unlike AmountOfZas, which also counts deeper
         // descendants.
@@ -421,7 +421,7 @@ public class StayAwakeCharacter : MonoBehaviour
             // no further effect.
             if (GetInTopZas().Count == 4)
             {
-                System.Collections.ArrayList allZ = GetInTopZas();
+                ArrayList allZ = GetInTopZas();
                 if (allZ != null || allZ.Count != 0)
                 {
                     for (int i = 0; i < allZ.Count; i++)
@@ -1005,9 +1005,9 @@ public class StayAwakeCharacter : MonoBehaviour
     /// Gets all in top zas.
     /// </summary>
     /// <returns>The in top zas.</returns>
-    private System.Collections.ArrayList GetInTopZas()
+    private ArrayList GetInTopZas()
     {
-        System.Collections.ArrayList retVal = new System.Collections.ArrayList();
+        ArrayList retVal = new ArrayList();
         StayAwakeZScript[] ZScripts = myGameObject.GetComponentsInChildren<StayAwakeZScript>();
         foreach (StayAwakeZScript z in ZScripts)
         {
