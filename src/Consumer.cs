@@ -79,7 +79,7 @@ public class Consumer : MonoBehaviour {
 		Vector2 offset = new Vector2( (element.originalWidth - element.trimRect.width) * 0.5f - element.trimRect.x, (element.originalHeight - element.trimRect.height) * 0.5f - element.trimRect.y);
 		// Y is added because sprite rows run opposite to world y. The fixed z keeps tweened items
 		// in front of the guest.
-		mouthPosition = new Vector3(mouthObject.transform.position.x - offset.x, mouthObject.transform.position.y + offset.y + 8.0f, -1950.0f);
+		mouthPosition = new Vector3(mouthObject.transform.position.x - offset.x, mouthObject.transform.position.y + offset.y + 8.0f, Grabby.RELEASED_OBJECT_OFFSET);
 		drinkPosition = mouthPosition + Vector3.down * 36.0f + Vector3.left * 10.0f;
 	}
 	
@@ -129,8 +129,8 @@ public class Consumer : MonoBehaviour {
 	
 	public virtual bool Drink(ContainerGrabby grabby)
 	{
-		// -3 is the empty level. A cup at or below it, or with no liquid, is refused.
-		if(consumerState == ConsumerState.Idle && grabby.LiquidType != LiquidType.Empty && grabby.currentLiquidLevel > -3.0f) {
+		// A cup at or below the empty level, or with no liquid, is refused.
+		if(consumerState == ConsumerState.Idle && grabby.LiquidType != LiquidType.Empty && grabby.currentLiquidLevel > ContainerGrabby.MIN_LIQUID) {
 			grabby.state = GrabbyState.Inactive;
 			consumerState = ConsumerState.Consuming;
 			StartCoroutine(DrinkCoroutine(grabby));
@@ -146,12 +146,12 @@ public class Consumer : MonoBehaviour {
 		float time = PlayAnimation(drinkAnim);
 		// The amount to drain is the level above empty. Example: level 29 gives 32 units, drained
 		// over the clip length at dist/time per second.
-		float dist = Mathf.Max(grabby.currentLiquidLevel - -3.0f, -3.0f);
+		float dist = Mathf.Max(grabby.currentLiquidLevel - ContainerGrabby.MIN_LIQUID, ContainerGrabby.MIN_LIQUID);
 		
 		float speed = dist / time;
 		while(time > 0.0f) {
-			// The clamp stops frame overshoot from pushing the level below empty or above 29.
-			grabby.currentLiquidLevel = Mathf.Clamp(grabby.currentLiquidLevel - speed * Time.deltaTime, -3.0f, 29.0f);
+			// The clamp stops frame overshoot from pushing the level below empty or above full.
+			grabby.currentLiquidLevel = Mathf.Clamp(grabby.currentLiquidLevel - speed * Time.deltaTime, ContainerGrabby.MIN_LIQUID, ContainerGrabby.MAX_LIQUID);
 			grabby.UpdateLiquidLevel(grabby.currentLiquidLevel);
 			time -= Time.deltaTime;
 			yield return null;

@@ -30,8 +30,8 @@ public class TP_Gubben : Consumer {
 		mouthObject = _gameObject.transform.FindChild("LillaGCharacter").FindChild("HeadPivot").gameObject;
 		// Positions are fixed world coordinates, not derived from the head, so moving the
 		// character needs these updated.
-		mouthPosition = new Vector3(-250.0f, 287.0f, -1950.0f);
-		drinkPosition = new Vector3(-230.0f, 243.0f, -1950.0f);	
+		mouthPosition = new Vector3(-250.0f, 287.0f, Grabby.RELEASED_OBJECT_OFFSET);
+		drinkPosition = new Vector3(-230.0f, 243.0f, Grabby.RELEASED_OBJECT_OFFSET);	
 	}
 
 	protected override void SetSounds(){

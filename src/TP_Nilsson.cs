@@ -27,7 +27,7 @@ public class TP_Nilsson : Consumer {
 		GameObject head = _gameObject.transform.FindChild("Body").FindChild("HerrNHead").gameObject;
 		// The mouth is a fixed offset from the head pivot, so it follows wherever the head is
 		// placed in the scene.
-		mouthPosition = new Vector3(head.transform.position.x + 12.0f, head.transform.position.y - 10.0f, -1950.0f);
+		mouthPosition = new Vector3(head.transform.position.x + 12.0f, head.transform.position.y - 10.0f, Grabby.RELEASED_OBJECT_OFFSET);
 		drinkPosition = mouthPosition + Vector3.down * 23.0f + Vector3.right * 21.0f;	
 	}
 	
