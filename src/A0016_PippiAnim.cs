@@ -46,14 +46,14 @@ public class A0016_PippiAnim : MonoBehaviour {
 
         // The fall threshold is -50 degrees when walking left to right and -70 degrees the other
         // way; the positive side is always 50.
-        float forceDir = -50;
+        float fallAngle = -50;
 
         if (!pippiController.fromLeftToRight)
-            forceDir = -70;
+            fallAngle = -70;
 
         // Angles beyond -125 or 125 do not count as a fall. The falling flag makes each fall
         // trigger once, and nothing triggers after the end is reached.
-        if (pippiController.CheckAngle() < forceDir && pippiController.CheckAngle() > -125 && !falling && !pippiController.atEndPos)
+        if (pippiController.CheckAngle() < fallAngle && pippiController.CheckAngle() > -125 && !falling && !pippiController.atEndPos)
         {
             // The physics Pippi is hidden and frozen before the fall prefab is spawned at the
             // pivot in its place.

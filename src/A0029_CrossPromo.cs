@@ -235,9 +235,9 @@ public class A0029_CrossPromo : MonoBehaviour
 	private void AutoPlace()
 	{
 		float screenAspect = ((float)Screen.width / (float)Screen.height);
-		float cameraHeight = Camera.main.orthographicSize * screenAspect;
+		float cameraHalfWidth = Camera.main.orthographicSize * screenAspect;
 		float offset = Camera.main.orthographicSize + transform.parent.position.y;
-		float buttonX = cameraHeight - offset;
+		float buttonX = cameraHalfWidth - offset;
 		
 		transform.parent.position = new Vector3(buttonX, transform.parent.position.y, transform.parent.position.z);
 	}

@@ -36,12 +36,12 @@ public class ChristmasPresent : MonoBehaviour
 			if(!initiated)
 			{
 				// Generate a new random position
-				GameObject project = GameObject.Find("ChristmasPresentLocations");
+				GameObject locations = GameObject.Find("ChristmasPresentLocations");
 				
-				if(project != null)
+				if(locations != null)
 				{
-					int index = UnityEngine.Random.Range(0, project.transform.childCount);
-					Transform target = project.transform.GetChild(index);
+					int index = UnityEngine.Random.Range(0, locations.transform.childCount);
+					Transform target = locations.transform.GetChild(index);
 					
 					transform.position = target.transform.position;
 				}

@@ -111,8 +111,8 @@ public class CoinGameManager : MonoBehaviour
 			int chance = UnityEngine.Random.Range(0, 100);
 			if(chance < 35)
 			{	
-				int m2 = UnityEngine.Random.Range(1,6);
-				count = Localizer.GetSound("024_4" + m2);
+				int lineNr = UnityEngine.Random.Range(1,6);
+				count = Localizer.GetSound("024_4" + lineNr);
 			}
 		}
 		

@@ -389,9 +389,9 @@ public class CookingCookie : MonoBehaviour
     {
         // z follows the bottom of child 0's bounds minus 200, so a cookie whose sprite reaches
         // lower on screen gets a lower z.
-        float max = myTransform.GetChild(0).gameObject.renderer.bounds.min.y;
+        float bottom = myTransform.GetChild(0).gameObject.renderer.bounds.min.y;
         Vector3 pos = myTransform.position;
-        pos.z = max;
+        pos.z = bottom;
         pos.z -= 200;
 
         myTransform.position = pos;

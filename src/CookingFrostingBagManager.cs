@@ -31,20 +31,20 @@ public class CookingFrostingBagManager : MonoBehaviour {
 	/// dictionaries give true.
 	/// </summary>
 	public bool CanHavePermissionToInteract () {
-		var flag = true;
+		var canInteract = true;
 		foreach(KeyValuePair<GameObject, string> entry in frostingBags) {
 			if (!entry.Value.Equals("chooseAble") && !entry.Value.Equals("notInUse")) {
-				flag = false;
+				canInteract = false;
 			}
 		}
 		
 		foreach(KeyValuePair<GameObject, string> entry in csm.shapes) {
 			if (!entry.Value.Equals("chooseAble") && !entry.Value.Equals("notInUse")) {
-				flag = false;
+				canInteract = false;
 			}
 		}
 	
-		return flag;
+		return canInteract;
 	}
 
 	private void Update () {

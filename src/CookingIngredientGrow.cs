@@ -31,12 +31,12 @@ public class CookingIngredientGrow : MonoBehaviour {
 	
 	public void GrowIngredient () {
 		// Integer Range excludes the maximum, so this picks 0, 1 or 2, one per character comment.
-		var var = UnityEngine.Random.Range(0, 3);
+		var speaker = UnityEngine.Random.Range(0, 3);
 		
-		if (var == 0) {
+		if (speaker == 0) {
 			Camera.main.gameObject.GetComponent<CookingPt2Main>().PlayAnnikaComment();
 		} else
-		if (var == 1) {
+		if (speaker == 1) {
 			Camera.main.gameObject.GetComponent<CookingPt2Main>().PlayPippiComment();
 		} else {
 			Camera.main.gameObject.GetComponent<CookingPt2Main>().PlayTommyComment();

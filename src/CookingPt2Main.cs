@@ -32,10 +32,10 @@ public class CookingPt2Main : MonoBehaviour
 		asp = GameObject.Find("OvenSceneBg").transform.FindChild("Annika").gameObject.AddComponent<GeneralSoundPlayer>();
 		
 		pippiMouth = GameObject.Find("OvenSceneBg").transform.FindChild("Pippi").FindChild("Body").FindChild("Head").FindChild("Mouth").gameObject;
-		GameObject pippiBg = GameObject.Find("OvenSceneBg").gameObject;
+		GameObject ovenSceneBg = GameObject.Find("OvenSceneBg").gameObject;
 		// The whole oven scene starts hidden; every renderer under it is switched off until oven
 		// mode shows it.
-		Renderer[] renderers = pippiBg.GetComponentsInChildren<Renderer>();
+		Renderer[] renderers = ovenSceneBg.GetComponentsInChildren<Renderer>();
 		foreach(Renderer ren in renderers)
 		{
 			ren.enabled = false;

@@ -234,16 +234,16 @@ public class JuggleObject : MonoBehaviour
 	//
 	private Vector3 RotationalSpin(Vector3 iPos)
 	{
-		// Despite the name, this is the world x of the tap.
-		float originZ = Camera.main.ScreenToWorldPoint(iPos).x;
-		originZ = originZ - myTransform.position.x;
+		// The world x of the tap, then its distance right of the piece.
+		float tapOffsetX = Camera.main.ScreenToWorldPoint(iPos).x;
+		tapOffsetX = tapOffsetX - myTransform.position.x;
 		// Tapping right of centre adds positive spin, which Update applies every frame.
-		rotationalFactor = rotationalFactor + originZ;
-		originZ *=-1;
+		rotationalFactor = rotationalFactor + tapOffsetX;
+		tapOffsetX *=-1;
 		// Example: a tap 50 units right gives a sideways push of -0.5 against an upward push of 1.
-		originZ *= 0.01f;
+		tapOffsetX *= 0.01f;
 		//
-		return new Vector3(originZ,1,0);
+		return new Vector3(tapOffsetX,1,0);
 	}
 	//
 	private void OnCollisionEnter(Collision col)

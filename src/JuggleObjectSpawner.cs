@@ -223,8 +223,8 @@ public class JuggleObjectSpawner : MonoBehaviour
 	{
 		//
 		// Play'a JuggleObject'ets anim'råkel.
-		exSpriteAnimation palalala = pippiAnimation.transform.FindChild("Head").FindChild("Mouth").gameObject.GetComponent<exSpriteAnimation>();
-		palalala.Stop();
+		exSpriteAnimation mouthAnimation = pippiAnimation.transform.FindChild("Head").FindChild("Mouth").gameObject.GetComponent<exSpriteAnimation>();
+		mouthAnimation.Stop();
 		//
 		exSprite pippiSpr = positionOfPippiKruka.GetComponent<exSprite>(); 
 		//
@@ -242,8 +242,8 @@ public class JuggleObjectSpawner : MonoBehaviour
 			}
 		}
 		//
-		int exxa = pippiSpr.atlas.GetIndexByName("Vase" + porsaLineType);
-		pippiSpr.SetSprite(pippiSpr.atlas, exxa, false);
+		int vaseIndex = pippiSpr.atlas.GetIndexByName("Vase" + porsaLineType);
+		pippiSpr.SetSprite(pippiSpr.atlas, vaseIndex, false);
 		//
 		//
 		pippiAnimation.Play("throw");
@@ -280,7 +280,7 @@ public class JuggleObjectSpawner : MonoBehaviour
 		//
 		gsp.Play(sound, 1, 1); 
 		// The coroutine uses the clip's length, so a null sound here throws.
-		StartCoroutine(PlayStopSpeakAnimation(sound.length , palalala));
+		StartCoroutine(PlayStopSpeakAnimation(sound.length , mouthAnimation));
 	}
 	private IEnumerator PlayStopSpeakAnimation(float s, exSpriteAnimation exa)
 	{

@@ -20,15 +20,15 @@ public class JuggleScoreCounter : MonoBehaviour
 		JuggleScoreIndicator jsi =  go.GetComponent<JuggleScoreIndicator>();
 		//
 		//
-		Vector3 origin = myTransform.position;
+		Vector3 target = myTransform.position;
 		// The target is one text height below the counter, while the text starts at the counter
 		// itself.
-		origin.y-= go.renderer.bounds.max.y - go.renderer.bounds.min.y;
+		target.y-= go.renderer.bounds.max.y - go.renderer.bounds.min.y;
 		go.transform.position = myTransform.position;
 		//
 		jsi.localScore = n; // Give'e to indicator script. When'e arrivr, add da points. Muahaha. 
 		// Set before Start runs next frame, which reads both values.
-		jsi.travleToPosition = origin; // Let go'e. 
+		jsi.travleToPosition = target; // Let go'e. 
 	}
 	//
 	public void ChangeScore(int n)

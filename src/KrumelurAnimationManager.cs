@@ -30,21 +30,21 @@ public class KrumelurAnimationManager : MonoBehaviour
 		if(g.transform.parent.gameObject.name.Contains("Tommy"))
 		{
 			// Range(0,6) returns 0 to 5, so 4 and 5 both play Skratt_4.
-			int tran = UnityEngine.Random.Range(0,6);
+			int laugh = UnityEngine.Random.Range(0,6);
 			//// 
-			if(tran==0)
+			if(laugh==0)
 			{
 				gsp.Play(Guttural.GetGuttural("UnlocalizedSounds/Tommy/Skratt_0"), 1, 1);
 			}
-			else if(tran==1)
+			else if(laugh==1)
 			{
 				gsp.Play(Guttural.GetGuttural("UnlocalizedSounds/Tommy/Skratt_1"), 1, 1);
 			}
-			else if(tran==2)
+			else if(laugh==2)
 			{
 				gsp.Play(Guttural.GetGuttural("UnlocalizedSounds/Tommy/Skratt_2"), 1, 1);
 			}
-			else if(tran==3)
+			else if(laugh==3)
 			{
 				gsp.Play(Guttural.GetGuttural("UnlocalizedSounds/Tommy/Skratt_3"), 1, 1);
 			}
@@ -84,20 +84,20 @@ public class KrumelurAnimationManager : MonoBehaviour
 			annikaBody.animation.Play("Happy");
 			//
 			//
-			int vcc = UnityEngine.Random.Range(0,5);
-			if(vcc==0)
+			int smack = UnityEngine.Random.Range(0,5);
+			if(smack==0)
 			{
 				gsp.Play(Guttural.GetGuttural("UnlocalizedSounds/Tommy/Smask_0"), 1, 1);
 			}
-			else if(vcc==1)
+			else if(smack==1)
 			{
 				gsp.Play(Guttural.GetGuttural("UnlocalizedSounds/Tommy/Smask_1"), 1, 1);
 			}
-			else if(vcc==2)
+			else if(smack==2)
 			{
 				gsp.Play(Guttural.GetGuttural("UnlocalizedSounds/Tommy/Smask_2"), 1, 1);
 			}
-			else if(vcc==3)
+			else if(smack==3)
 			{
 				gsp.Play(Guttural.GetGuttural("UnlocalizedSounds/Tommy/Smask_3"), 1, 1);
 			}
@@ -116,29 +116,29 @@ public class KrumelurAnimationManager : MonoBehaviour
 			tommyBody.animation.Play("Happy");
 			//
 			//
-			int vcc = UnityEngine.Random.Range(0,7);
-			if(vcc==0)
+			int smack = UnityEngine.Random.Range(0,7);
+			if(smack==0)
 			{
 				gsp.Play(Guttural.GetGuttural("UnlocalizedSounds/Annika/Smask_0"), 1, 1);
 			}
-			else if(vcc==1)
+			else if(smack==1)
 			{
 				// Smask_1 is never played; indices 1 to 6 map to files 2 to 7.
 				gsp.Play(Guttural.GetGuttural("UnlocalizedSounds/Annika/Smask_2"), 1, 1);
 			}
-			else if(vcc==2)
+			else if(smack==2)
 			{
 				gsp.Play(Guttural.GetGuttural("UnlocalizedSounds/Annika/Smask_3"), 1, 1);
 			}
-			else if(vcc==3)
+			else if(smack==3)
 			{
 				gsp.Play(Guttural.GetGuttural("UnlocalizedSounds/Annika/Smask_4"), 1, 1);
 			}
-			else if(vcc==4)
+			else if(smack==4)
 			{
 				gsp.Play(Guttural.GetGuttural("UnlocalizedSounds/Annika/Smask_5"), 1, 1);
 			}
-			else if(vcc==5)
+			else if(smack==5)
 			{
 				gsp.Play(Guttural.GetGuttural("UnlocalizedSounds/Annika/Smask_6"), 1, 1);
 			}

@@ -138,8 +138,8 @@ public class StayAwakeCharacter : MonoBehaviour
         zSvikt = (GameObject)Instantiate(Camera.main.gameObject.GetComponent<StayAwakeMain>().zSviktPrefab);
         var ZBox = myTransform.FindChild("ZBOX");
         // Places ZSvikt at the top edge of the ZBOX renderer, centred on it horizontally.
-        var tv = new Vector3(ZBox.position.x, ZBox.gameObject.renderer.bounds.max.y, ZBox.position.z);
-        zSvikt.transform.position = tv;
+        var zSviktPosition = new Vector3(ZBox.position.x, ZBox.gameObject.renderer.bounds.max.y, ZBox.position.z);
+        zSvikt.transform.position = zSviktPosition;
         zSvikt.transform.parent = myTransform;
         zSvikt.name = "ZSvikt";
     }
@@ -347,15 +347,15 @@ public class StayAwakeCharacter : MonoBehaviour
             var t = (GameObject)zCharacterChildren[q];
             zCharacten[q] = t.GetComponent<StayAwakeZScript>();
         }
-        bool sorted = true;
+        bool swapped = true;
         int longest = 0;
 
         // This is a bubble sort by ascending lifetime. Each pass shrinks the scanned range by one,
         // and the loop stops after a pass with no swaps. The position after sorting is the queue
         // number.
-        while (sorted)
+        while (swapped)
         {
-            sorted = false;
+            swapped = false;
             longest++;
             for (int j = 0; j < zCharacten.Length - (longest); ++j)
             {
@@ -365,7 +365,7 @@ public class StayAwakeCharacter : MonoBehaviour
                     var temp = zCharacten[j];
                     zCharacten[j] = zCharacten[j + 1];
                     zCharacten[j + 1] = temp;
-                    sorted = true;
+                    swapped = true;
 
                 }
             }
@@ -426,10 +426,10 @@ public class StayAwakeCharacter : MonoBehaviour
                 {
                     for (int i = 0; i < allZ.Count; i++)
                     {
-                        var kuk = (GameObject)allZ[i];
-                        kuk.GetComponent<StayAwakeZScript>().RemoveWithEase();
+                        var topZ = (GameObject)allZ[i];
+                        topZ.GetComponent<StayAwakeZScript>().RemoveWithEase();
                         // Each Z is unparented so that it stays behind while easing out.
-                        kuk.transform.parent = null;
+                        topZ.transform.parent = null;
                         // Detaching the character is the signal SleepLevelLogic reads as having
                         // fallen asleep.
                         myTransform.parent = null;
@@ -469,12 +469,12 @@ public class StayAwakeCharacter : MonoBehaviour
         }
         else
         {
-            StayAwakeZScript[] kjdfg = myTransform.FindChild("ZSvikt").gameObject.GetComponentsInChildren<StayAwakeZScript>();
-            if (kjdfg != null)
+            StayAwakeZScript[] pileZs = myTransform.FindChild("ZSvikt").gameObject.GetComponentsInChildren<StayAwakeZScript>();
+            if (pileZs != null)
             {
                 // The sleep level is recomputed every frame from the number of Zs under ZSvikt, so
                 // the counters in DecreaseSleepLevel do not decide it.
-                sleepLevel = kjdfg.Length;
+                sleepLevel = pileZs.Length;
             }
             else
             {
@@ -561,8 +561,8 @@ public class StayAwakeCharacter : MonoBehaviour
             {
 
                 // Random.Range with integers excludes the upper bound, so this picks 0 or 1.
-                int xman = Random.Range(0, 2);
-                if (xman == 0)
+                int rand = Random.Range(0, 2);
+                if (rand == 0)
                 {
                     Camera.main.GetComponent<StayAwakeMain>().PlaySound(Guttural.GetGuttural("UnlocalizedSounds/Annika/Flamt_0"));
                 }
@@ -577,8 +577,8 @@ public class StayAwakeCharacter : MonoBehaviour
             }
             else if (myGameObject.name.Contains("Tommy"))
             {
-                int xman = Random.Range(0, 2);
-                if (xman == 0)
+                int rand = Random.Range(0, 2);
+                if (rand == 0)
                 {
                     Camera.main.GetComponent<StayAwakeMain>().PlaySound(Guttural.GetGuttural("UnlocalizedSounds/Tommy/Huh_0"));
                 }
@@ -589,8 +589,8 @@ public class StayAwakeCharacter : MonoBehaviour
             }
             else
             {
-                int xman = Random.Range(0, 2);
-                if (xman == 0)
+                int rand = Random.Range(0, 2);
+                if (rand == 0)
                 {
                     Camera.main.GetComponent<StayAwakeMain>().PlaySound(Guttural.GetGuttural("UnlocalizedSounds/HerrN/HN4"));
                 }
