@@ -39,7 +39,7 @@ public class RopeTests
 		return EngineHost.Played.FindAll(p => p.StartsWith(prefix)).Count;
 	}
 
-	// Job 4: Room8_Attic2 starts on the left; other rooms on the right, mirrored.
+	// Room8_Attic2 starts on the left; other rooms on the right, mirrored.
 	[Theory]
 	[InlineData("Room8_Attic2", true, -4.8f, 1f)]
 	[InlineData("Room2_Hall", false, 3.998583f, -1f)]
@@ -60,7 +60,7 @@ public class RopeTests
 		Play.NoErrors();
 	}
 
-	// Job 5: the held pointer leads the Mover along the curve; its speed pushes Pippi by the angle's side.
+	// The held pointer leads the Mover along the curve; its speed pushes Pippi by the angle's side.
 	[Theory]
 	[InlineData(10f, 100f, -13f)]
 	[InlineData(-10f, 100f, -6.5f)]
@@ -83,7 +83,7 @@ public class RopeTests
 		Play.NoErrors();
 	}
 
-	// Job 6: a lean past dangerAngle says a warning line, not again for 3 s; the safe band cheers once.
+	// A lean past dangerAngle says a warning line, not again for 3 s; the safe band cheers once.
 	[Fact]
 	public void LeanWarnsThenAudienceCheers()
 	{
@@ -105,7 +105,7 @@ public class RopeTests
 		Play.NoErrors();
 	}
 
-	// Job 7: a fall puts the fall prefab in Pippi's place, plays the falling sound and a losing line.
+	// A fall puts the fall prefab in Pippi's place, plays the falling sound and a losing line.
 	[Fact]
 	public void FallLosesTheRound()
 	{
@@ -124,7 +124,7 @@ public class RopeTests
 		Play.NoErrors();
 	}
 
-	// Job 8: past the goal Pippi bows and speaks, the plate counts, replay reloads.
+	// Past the goal Pippi bows and speaks, the plate counts, replay reloads.
 	[Fact]
 	public void WinBowsCountsAndReplays()
 	{
@@ -149,7 +149,7 @@ public class RopeTests
 		Play.NoErrors();
 	}
 
-	// Job 9: the plate slides into the corner; the button fades out, on via Transit; the room left is kept.
+	// The plate slides into the corner; the button fades out, on via Transit; the room left is kept.
 	[Fact]
 	public void PlateSlidesInAndTransitionLeaves()
 	{

@@ -16,7 +16,7 @@ public class SmallPartsTests
 
 	static Animation Body(string who) { return GameObject.Find(who + "/Body").animation; }
 
-	// Job 31: the tapped one eats with a smack; the others look happy.
+	// The tapped one eats with a smack; the others look happy.
 	[Theory]
 	[InlineData("Tommy", "Annika", "Pippi")]
 	[InlineData("Annika", "Tommy", "Pippi")]
@@ -34,7 +34,7 @@ public class SmallPartsTests
 		Play.NoErrors();
 	}
 
-	// Job 32: the pea spins into the camera; its arrival starts the outro (the back button's transition).
+	// The pea spins into the camera; its arrival starts the outro (the back button's transition).
 	[Fact]
 	public void GiantPeaFliesIntoTheCameraAndStartsTheOutro()
 	{
@@ -85,7 +85,7 @@ public class SmallPartsTests
 		Play.NoErrors();
 	}
 
-	// Job 38: Space alternates coat and dress, the coat first.
+	// Space alternates coat and dress, the coat first.
 	[Fact]
 	public void SpaceAlternatesCoatAndDress()
 	{
@@ -123,7 +123,7 @@ public class SmallPartsTests
 		Assert.True(second.gameObject.activeSelf);
 	}
 
-	// Job 39: "<clip><index>" plays that clip on animation index; the index stops it.
+	// "<clip><index>" plays that clip on animation index; the index stops it.
 	[Fact]
 	public void AnimationEventsStartAndStopByIndex()
 	{
@@ -144,7 +144,7 @@ public class SmallPartsTests
 		Play.NoErrors();
 	}
 
-	// Job 40: a dictionary encodes; text decodes to a list or a dictionary.
+	// A dictionary encodes; text decodes to a list or a dictionary.
 	[Fact]
 	public void JsonEncodesAndDecodes()
 	{

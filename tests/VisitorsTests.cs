@@ -22,7 +22,7 @@ public class VisitorsTests
 		return EngineHost.Played.FindAll(p => p == played).Count;
 	}
 
-	// Job 33: the level's visitors fly in from the spawn point to their places; intro lines are spoken.
+	// The level's visitors fly in from the spawn point to their places; intro lines are spoken.
 	[Theory]
 	[InlineData(0, "Tjuv1,Tjuv2", "011_04")]
 	[InlineData(1, "GalnaTjuren", "011_01")]
@@ -50,7 +50,7 @@ public class VisitorsTests
 		Play.NoErrors();
 	}
 
-	// Job 33: each visit saves the next level, so the next visit brings the next level's visitors.
+	// Each visit saves the next level, so the next visit brings the next level's visitors.
 	[Fact]
 	public void TheNextVisitBringsTheNextLevel()
 	{
@@ -65,7 +65,7 @@ public class VisitorsTests
 		Play.NoErrors();
 	}
 
-	// Job 33: the debug keys spawn one visitor each.
+	// The debug keys spawn one visitor each.
 	[Fact]
 	public void DebugKeysSpawnOneEach()
 	{
@@ -84,7 +84,7 @@ public class VisitorsTests
 		Play.NoErrors();
 	}
 
-	// Job 34: landing on the floor is a hit: the hit sprite shows and each visitor's own groan plays.
+	// Landing on the floor is a hit: the hit sprite shows and each visitor's own groan plays.
 	[Theory]
 	[InlineData(0, "Tjuv1", "sound Tjuv")]
 	[InlineData(1, "GalnaTjuren", "sound GalnaTjuren")]
@@ -114,7 +114,7 @@ public class VisitorsTests
 		Play.NoErrors();
 	}
 
-	// Job 34: Adolf lets go of his weight on arrival; it falls on him and he groans again.
+	// Adolf lets go of his weight on arrival; it falls on him and he groans again.
 	[Fact]
 	public void AdolfDropsHisWeight()
 	{
