@@ -309,8 +309,6 @@ public class CookingCookie : MonoBehaviour
     /// </summary>
     private bool IsSpotTaken(int n)
     {
-        bool b = false;
-
         for (int i = 0; i < myTransform.GetChildCount(); i++)
         {
             Transform ct = myTransform.GetChild(i);
@@ -326,7 +324,7 @@ public class CookingCookie : MonoBehaviour
             }
        
         }
-        return b;
+        return false;
     }
 
     private List<string> PutSortedInList(Dictionary<string, Color> sorted)

@@ -398,14 +398,13 @@ public class StayAwakeCharacter : MonoBehaviour
 
     public int CallReColorOnAll()
     {
-        int retVal = 0;
         StayAwakeZScript[] ZScripts = myGameObject.GetComponentsInChildren<StayAwakeZScript>();
         foreach (StayAwakeZScript z in ZScripts)
         {
             z.gameObject.GetComponent<StayAwakeZScript>().ReColor();
         }
 
-        return retVal;
+        return 0;
     }
 
     /// <summary>
